@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class rank2 : MonoBehaviour {
+	
+	public UILabel authenticateLabel;
+	
+	void Start () {
+		this.gameObject.GetComponent<UIButtonSound>().volume=MyDefine.volumn;
+	}
+	
+	/// <summary>
+	/// The first click only signs in. A later click, once signed in, posts the map 2 score. The
+	/// result of the post is ignored.
+	/// </summary>
+	void OnClick () {
+		if (!Social.localUser.authenticated)
+		{
+			// determine if a user is authenticated
+			authenticateLabel.text = "Authenticating........";
+			Social.localUser.Authenticate((bool success) =>
+			                              {
+				if (success)
+				{
+					authenticateLabel.text = "Authenticated";
+				}
+				else
+				{
+					authenticateLabel.text = "";
+				}
+			});
+		}
+		else{
+			Social.ReportScore(PlayerPrefs.GetInt("total2",0), "YOUR_LEADERBOARD_ID_2",(bool success) => {
+			});
+		}
+	}
+}
