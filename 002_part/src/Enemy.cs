@@ -321,7 +321,7 @@ public class Enemy : MonoBehaviour
             }
             else
             {
-                if (theEnemyTime < jumpTimeDelay)
+                if (theEnemyTime < findPlayerTime + jumpTimeDelay)
                 {
                     mTransform.Rotate(0, 120 * Time.deltaTime, 0);
                     mTransform.Translate(mTransform.forward * 5 * Time.deltaTime);

@@ -49,6 +49,7 @@ public class MapPanelButtons : MonoBehaviour {
 				// Opens the page that holds the saved level, so the player's current level is
 				// visible straight away.
 				blocksListID=(blockIDMap-1)/blocksOneTime;
+				ButtonDownUp.blocksListID=blocksListID;
 
 				ShowBlocksToSelect();
 				MyDefine.nowLevel=PlayerPrefs.GetInt("blockIDMap"+MyDefine.mapID,1);

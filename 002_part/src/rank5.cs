@@ -30,7 +30,7 @@ public class rank5 : MonoBehaviour {
 			});
 		}
 		else{
-			Social.ReportScore(PlayerPrefs.GetInt("scoreMapFour",0), "YOUR_LEADERBOARD_ID_3",(bool success) => {
+			Social.ReportScore(PlayerPrefs.GetInt("scoreMapFour",0), "YOUR_LEADERBOARD_ID_5",(bool success) => {
 			});
 		}
 	}
