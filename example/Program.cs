@@ -41,7 +41,7 @@ public static class Program
         GameObject.Find("BMap1").SendMessage("OnClick");
         Host.Run(0.1f);
         Console.WriteLine("map 1 selected: " + GameObject.Find("BMap1").transform.Find("Selected").GetComponent<UISprite>().enabled
-            + ", level " + MyDefine.nowLevel + ", page shown: " + (GameObject.Find("blocksToSelect") != null)
+            + ", level " + MyDefine.nowLevel + ", page shown: " + GameObject.Find("blocksToSelect").GetComponent<UILabel>().text
             + ", next visible: " + GameObject.Find("BNext").transform.Find("Background").GetComponent<UISprite>().enabled);
 
         GameObject.Find("BPlay").SendMessage("OnClick");

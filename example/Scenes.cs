@@ -61,7 +61,10 @@ public static class Scenes
             Button(tab, null, typeof(UIButtonSound), typeof(MenuSceneButtons));
         var pages = new GameObject[3];
         for (int i = 0; i < 3; i++)
-            pages[i] = Host.Prefab(new GameObject("LevelPage" + (i + 1)));
+        {
+            pages[i] = Host.Prefab(Make("LevelPage" + (i + 1), null, typeof(UILabel)));
+            pages[i].GetComponent<UILabel>().text = "levels " + (i * 15 + 1) + "-" + (i * 15 + 15);
+        }
         for (int map = 1; map <= 6; map++)
         {
             GameObject button = Make("BMap" + map, mapPanel);

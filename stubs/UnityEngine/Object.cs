@@ -230,6 +230,7 @@ namespace UnityEngine
             value?.children.Add(this);
         }
 
+        public int childCount { get { return children.Count; } }
         internal Transform root { get { return parent == null ? this : parent.root; } }
         internal IEnumerable<Transform> Tree() { return new[] { this }.Concat(children.SelectMany(c => c.Tree())); }
 
