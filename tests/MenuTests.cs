@@ -94,6 +94,7 @@ public class MenuTests : World
         Host.Step();
         Host.Step();
         Assert.Equal("levels 16-30", Page());
+        Assert.True(Shown("BNext") && Shown("BPrev"));
     }
 
     [Theory]

@@ -48,19 +48,25 @@ public class WelcomeTests : World
         foreach (string page in new[] { "OnClickRateBtn", "OnClickMoreBtn", "OnClickPrivacyBtn", "OnClickGunShootWar", "OnClickProStrike" })
             UI().SendMessage(page);
         Assert.Equal(5, Host.urls.Count);
-        UI().SendMessage("OnCliceSettingBtn");
+        UI().SendMessage("OnClickPlayBtn");
         Host.Step();
-        Assert.Equal(("menu", 1), (Host.scene, MyDefine.panelID));
+        Assert.Equal(("menu", 0), (Host.scene, MyDefine.panelID));
 
         // The NGUI welcome buttons.
         foreach (System.Type link in new[] { typeof(Rate), typeof(LinkGunFireDefense), typeof(LinkGunShootWar), typeof(LinkGunShootWar2), typeof(LinkSniperShootWar) })
             Scenes.Make("Link", null, typeof(UIButtonSound), link).SendMessage("OnClick");
         Assert.Equal(10, Host.urls.Count);
+        Scenes.Make("BSetting", null, typeof(UIButtonSound), typeof(BSetting)).SendMessage("OnClick");
+        Assert.Equal(1, MyDefine.panelID);
         Scenes.Make("BPlay", null, typeof(UIButtonSound), typeof(BPlay)).SendMessage("OnClick");
         Host.Step();
         Assert.Equal(("menu", 0), (Host.scene, MyDefine.panelID));
-        Scenes.Make("BSetting", null, typeof(UIButtonSound), typeof(BSetting)).SendMessage("OnClick");
-        Assert.Equal(1, MyDefine.panelID);
+
+        Host.Load("Welcome");
+        Host.Step();
+        UI().SendMessage("OnCliceSettingBtn");
+        Host.Step();
+        Assert.Equal(("menu", 1), (Host.scene, MyDefine.panelID));
     }
 
     [Fact]

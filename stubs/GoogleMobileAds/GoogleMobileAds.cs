@@ -47,7 +47,7 @@ namespace GoogleMobileAds.Api
 
     public class BannerView : AdUnit
     {
-        public bool visible;
+        bool visible;
         public BannerView(string adUnitId, AdSize size, AdPosition position) : base(adUnitId) { }
         public void Show() { visible = loaded; Console.WriteLine("[ads] AdMob banner shown: " + visible); }
         public void Hide() { visible = false; }

@@ -171,9 +171,7 @@ namespace UnityEngine
                 : new[] { value is IConvertible ? Convert.ChangeType(value, parameters[0].ParameterType) : value };
             try
             {
-                object result = method.Invoke(c, args);
-                if (result is IEnumerator routine)
-                    ((MonoBehaviour)c).StartCoroutine(routine);
+                method.Invoke(c, args);
             }
             catch (TargetInvocationException e)
             {

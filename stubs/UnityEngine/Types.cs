@@ -99,7 +99,7 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public struct LayerMask { public int value; }
+    public struct LayerMask { }
 
     public static class Physics
     {
