@@ -1,3 +1,4 @@
+using GoogleMobileAds.Api;
 using UnityEngine;
 using Xunit;
 
@@ -12,9 +13,15 @@ public class AdsTests : World
         Host.Step();
         Assert.Same(ads, Ads.instance);
 
+        // A shown interstitial stays up until it is closed; then a fresh one loads.
+        InterstitialAd shown = ads.AdmobGameOverAD;
+        ads.ShowAdmobGameOverAD();
+        Assert.Same(shown, ads.AdmobGameOverAD);
+        shown.Close();
+        Assert.True(ads.HasAdmobAD());
+
         // AdMob leads at 1; once its interstitial is used up, Unity's ad is the fallback.
         ads.ShowAdmobADValue = 1;
-        ads.RequestAdmobGameOverAD();
         ads.ShowExitAD();
         Assert.False(ads.HasAdmobAD());
         Assert.True(ads.HasAD());

@@ -84,13 +84,15 @@ public class GameTests : World
         Animator animator = enemy.GetComponent<Animator>();
         NavMeshAgent agent = enemy.GetComponent<NavMeshAgent>();
         var phases = new List<string> { "cover" };
-        bool shot = false, turnedLeft = false, turnedRight = false;
+        bool shot = false, turnedLeft = false, turnedRight = false, chased = false;
         for (int i = 0; i < 2000 && phases.Count < 8; i++)
         {
             float yaw = enemy.transform.eulerAngles.y;
             Host.Step(0.05f);
             shot |= animator.GetBool("shoot");
             string phase = animator.GetFloat("speed") == 0.4f ? "dodge" : agent.isStopped ? (animator.GetBool("isCrouch") ? "crouch" : "stand") : agent.stoppingDistance == 8 ? "chase" : "cover";
+            // After a crouch or a stand the agent walks again.
+            chased |= phase == "chase" && agent.desiredVelocity.magnitude > 0;
             if (phase == "dodge")
             {
                 float turn = ((enemy.transform.eulerAngles.y - yaw) % 360 + 540) % 360 - 180;
@@ -103,7 +105,7 @@ public class GameTests : World
         // The stand phase stops the enemy a frame before it crouches.
         Assert.Equal(new[] { "cover", "crouch", "chase", "dodge", "stand", "crouch", "stand", "cover" }, phases);
         Assert.True(turnedLeft && turnedRight);
-        Assert.True(shot);
+        Assert.True(shot && chased);
     }
 
     [Theory]

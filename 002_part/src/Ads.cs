@@ -719,9 +719,9 @@ public class Ads : MonoBehaviour {
 
             AdmobGameOverAD.Show ();
 
-            // A shown interstitial is not shown again, so a fresh one is requested right away to
-            // be ready for the next call.
-            RequestAdmobGameOverAD ();
+            // A shown interstitial is not shown again, so a fresh one is requested once this one
+            // is closed, ready for the next call.
+            AdmobGameOverAD.OnAdClosed += HandleGameOverADClosed;
 
         }
 
@@ -1032,6 +1032,8 @@ public class Ads : MonoBehaviour {
 	{
 
 		MonoBehaviour.print("HandleInterstitialClosed event received");
+
+		RequestAdmobGameOverAD ();
 
 	}
 

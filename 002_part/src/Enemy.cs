@@ -222,6 +222,7 @@ public class Enemy : MonoBehaviour
             if (bFindTheOtherFirst)
             {
                 mAgent.SetDestination(theOther.position);
+                mAgent.Resume();
                 mAgent.stoppingDistance = findOtherStopDis;
                 bFindTheOtherFirst = false;
                 // Crouch lasts 3 to 7 s after reaching cover.
@@ -267,6 +268,7 @@ public class Enemy : MonoBehaviour
 
             if (bFindFirst)
             {
+                mAgent.Resume();
                 mAgent.stoppingDistance = findPlayerStopDis;
                 mAnimator.SetBool("isCrouch", false);
 
@@ -324,12 +326,12 @@ public class Enemy : MonoBehaviour
                 if (theEnemyTime < findPlayerTime + jumpTimeDelay)
                 {
                     mTransform.Rotate(0, 120 * Time.deltaTime, 0);
-                    mTransform.Translate(mTransform.forward * 5 * Time.deltaTime);
+                    mTransform.Translate(Vector3.forward * 5 * Time.deltaTime);
                 }
                 else
                 {
                     mTransform.Rotate(0, -120 * Time.deltaTime, 0);
-                    mTransform.Translate(mTransform.forward * 6 * Time.deltaTime);
+                    mTransform.Translate(Vector3.forward * 6 * Time.deltaTime);
                 }
             }
         }

@@ -1,5 +1,6 @@
 // Stand-in for the AdMob plug-in (GoogleMobileAds.Api), an ad service: every load succeeds at once
-// and raises OnAdLoaded; a show prints the ad and uses it up; a shown rewarded ad rewards.
+// and raises OnAdLoaded; a show prints the ad and uses it up; a shown rewarded ad rewards; an
+// interstitial stays on screen until the host closes it.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -55,9 +56,13 @@ namespace GoogleMobileAds.Api
 
     public class InterstitialAd : AdUnit
     {
+        public event EventHandler<EventArgs> OnAdClosed;
         public InterstitialAd(string adUnitId) : base(adUnitId) { }
         public bool IsLoaded() { return loaded; }
         public void Show() { UseUp("interstitial"); }
+
+        // The host's call: the player closes the ad on screen.
+        public void Close() { OnAdClosed?.Invoke(this, EventArgs.Empty); }
     }
 
     public class RewardedAd : AdUnit

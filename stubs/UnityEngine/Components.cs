@@ -47,29 +47,31 @@ namespace UnityEngine
 
 namespace UnityEngine.AI
 {
-    // Walks straight to its destination at speed and stops at stoppingDistance; Stop holds it
-    // until the next SetDestination.
+    // Walks straight to its destination at speed and stops at stoppingDistance; Stop holds it,
+    // as in Unity, until Resume.
     public class NavMeshAgent : Behaviour
     {
         public float speed = 3.5f, stoppingDistance;
         public Vector3 destination;
-        public bool isStopped = true;
+        public bool isStopped;
+        bool hasDestination;
         public Vector3 desiredVelocity { get; private set; }
 
         public bool SetDestination(Vector3 target)
         {
             destination = target;
-            isStopped = false;
+            hasDestination = true;
             return true;
         }
 
         public void Stop() { isStopped = true; }
+        public void Resume() { isStopped = false; }
 
         void Update()
         {
             Vector3 way = destination - transform.position;
             float left = way.magnitude - stoppingDistance;
-            desiredVelocity = isStopped || left <= 0 ? Vector3.zero : way * (speed / way.magnitude);
+            desiredVelocity = isStopped || !hasDestination || left <= 0 ? Vector3.zero : way * (speed / way.magnitude);
             if (desiredVelocity.magnitude > 0)
                 transform.position = transform.position + way * (System.Math.Min(speed * Time.deltaTime, left) / way.magnitude);
         }
