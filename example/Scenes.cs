@@ -97,10 +97,10 @@ public static class Scenes
         GameObject muzzle = Make("FirePos", enemy);
         muzzle.transform.localPosition = new Vector3(0, 1.5f, 0.5f);
         GameObject flash = Make("GunEffect", muzzle, typeof(MeshRenderer), typeof(EnemyGunEffect));
-        foreach (Type type in new[] { typeof(UnityEngine.AI.NavMeshAgent), typeof(Animator), typeof(AudioSource), typeof(EnemyDamageReceiver), typeof(o) })
+        foreach (Type type in new[] { typeof(UnityEngine.AI.NavMeshAgent), typeof(Animator), typeof(AudioSource), typeof(EnemyDamageReceiver), typeof(EnemyFire) })
             enemy.AddComponent(type);
         EnemyShoot shoot = enemy.AddComponent<EnemyShoot>();
-        shoot.fire = enemy.GetComponent<o>();
+        shoot.fire = enemy.GetComponent<EnemyFire>();
         shoot.tracer = tracer;
         shoot.shootPos = muzzle.transform;
         Enemy ai = enemy.AddComponent<Enemy>();

@@ -8,7 +8,7 @@ public class EnemyShoot : MonoBehaviour
 	public float force;
 	public float fireRate;
 	private float damage;
-	public o fire;
+	public EnemyFire fire;
 	public GameObject tracer;
 	public Transform shootPos;
 	public int hitPercentage;

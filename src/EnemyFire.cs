@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Fires one enemy shot: a tracer flies from the muzzle, and a hit deals the damage to the player.
 /// </summary>
-public class o : MonoBehaviour
+public class EnemyFire : MonoBehaviour
 {
 	public virtual void Fire(bool isHit, int type, float damage, float force, GameObject tracer, Vector3 direction, Vector3 position)
 	{
