@@ -22,7 +22,7 @@ public class EnemyShoot : MonoBehaviour
 	private Vector3 p4 = Vector3.zero;
 	private int id;
 	private float theTime;
-	private Transform[] nullTarget1;
+	private Transform[] nullTargets;
 
 	public virtual void SetHitPercentage(int percentage)
 	{
@@ -48,19 +48,19 @@ public class EnemyShoot : MonoBehaviour
 		p3 = target.position;
 		p4 = target.position;
 		id = 1;
-		nullTarget1 = new Transform[3];
-		nullTarget1[0] = GameObject.FindGameObjectWithTag("Player")
+		nullTargets = new Transform[3];
+		nullTargets[0] = GameObject.FindGameObjectWithTag("Player")
 			.transform.Find("thenullTarget1").transform;
-		nullTarget1[1] = GameObject.FindGameObjectWithTag("Player")
+		nullTargets[1] = GameObject.FindGameObjectWithTag("Player")
 			.transform.Find("thenullTarget2").transform;
-		nullTarget1[2] = GameObject.FindGameObjectWithTag("Player")
+		nullTargets[2] = GameObject.FindGameObjectWithTag("Player")
 			.transform.Find("thenullTarget3").transform;
 	}
 
 	public virtual void Update()
 	{
 		theTime += Time.deltaTime;
-		if (!(theTime < waitTime))
+		if (theTime >= waitTime)
 		{
 			// Dropping the overshoot keeps samples at least waitTime apart.
 			theTime = 0f;
@@ -91,23 +91,13 @@ public class EnemyShoot : MonoBehaviour
 
 	public virtual void Attack(bool isTrue)
 	{
-		if (!(Time.time < nextAttackTime))
+		if (Time.time >= nextAttackTime)
 		{
 			// fireRate is seconds between shots.
 			nextAttackTime = Time.time + fireRate;
-			bool num;
 			// The integer Random.Range excludes its upper bound, giving 1 to 100, so hitPercentage
 			// 0 never hits and 100 always hits.
-			if (Random.Range(1, 101) <= hitPercentage)
-			{
-				num = true;
-			}
-			else
-			{
-				num = false;
-			}
-
-			if (!num)
+			if (Random.Range(1, 101) > hitPercentage)
 			{
 				fire.Fire(false, 0, damage, force, tracer, SprayDirection(false), shootPos.position);
 			}
@@ -143,10 +133,8 @@ public class EnemyShoot : MonoBehaviour
 		}
 		else
 		{
-			int num;
 			// Yields 0 to 2, one per miss point.
-			num = Random.Range(0, 3);
-			TargetPos = nullTarget1[num].position;
+			TargetPos = nullTargets[Random.Range(0, nullTargets.Length)].position;
 		}
 
 		// Not normalised, so its length is the distance to the aim point.
