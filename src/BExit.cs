@@ -10,11 +10,11 @@ public class BExit : MonoBehaviour
     /// </summary>
     void Show()
     {
-        GameObject tempNewButton = Object.Instantiate(exitPanel) as GameObject;
+        GameObject newExitPanel = Object.Instantiate(exitPanel) as GameObject;
         
-        tempNewButton.transform.parent = GameObject.Find("Panel").transform;
-        tempNewButton.transform.localPosition = new Vector3(0, 0, 0);
-        tempNewButton.transform.localScale = new Vector3(1, 1, 1);
+        newExitPanel.transform.parent = GameObject.Find("Panel").transform;
+        newExitPanel.transform.localPosition = new Vector3(0, 0, 0);
+        newExitPanel.transform.localScale = new Vector3(1, 1, 1);
 
         // Sets the pause flag, which blocks a second panel from opening.
         MyDefine.isStoped = true;

@@ -542,7 +542,7 @@ public class Enemy : MonoBehaviour
 
         // The bar is passed the life before this hit and the fraction lost. Example: 80 of 100
         // life with 30 cut gives 0.8 and 0.3.
-        theLevel.SetEnemyLifeBar((float)life / fullLife, (float)cut / fullLife, theLifeBarPosTransform);
+        theLevel.SetEnemyLifeBar(life / fullLife, cut / fullLife, theLifeBarPosTransform);
         life -= cut;
     }
 

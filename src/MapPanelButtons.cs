@@ -78,12 +78,12 @@ public class MapPanelButtons : MonoBehaviour {
 	void ShowBlocksToSelect(){
 		// Keeps at most one level list on screen, found by name.
 		if(GameObject.Find("blocksToSelect") != null){return;}
-		GameObject goTemp = (GameObject)Instantiate(blocksList[blocksListID]);
-		goTemp.transform.parent=this.gameObject.transform.parent;
-		goTemp.transform.localPosition=new Vector3(0,0,0);
-		goTemp.transform.localScale=new Vector3(1,1,1);
+		GameObject newList = (GameObject)Instantiate(blocksList[blocksListID]);
+		newList.transform.parent=this.gameObject.transform.parent;
+		newList.transform.localPosition=new Vector3(0,0,0);
+		newList.transform.localScale=new Vector3(1,1,1);
 		// Other code looks this list up by this exact name, so renaming it breaks that lookup.
-		goTemp.name="blocksToSelect";
+		newList.name="blocksToSelect";
 	}
 
 	public void ShowNextBlockList(){
